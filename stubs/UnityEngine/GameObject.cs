@@ -1,0 +1,191 @@
+// Stand-in for the Unity engine: game objects with tags, active state, components, lookups and
+// messages.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal readonly bool isAsset;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name, params Type[] components) : this(name, false)
+		{
+			foreach (Type type in components)
+			{
+				AddComponent(type);
+			}
+		}
+
+		/// <summary>
+		/// An asset (a loaded resource) is kept out of the scene: it is found by no lookup and runs no
+		/// scripts.
+		/// </summary>
+		internal GameObject(string name, bool isAsset)
+		{
+			this.name = name;
+			this.isAsset = isAsset;
+			activeSelf = true;
+			Transform root = new Transform();
+			root.gameObject = this;
+			components.Add(root);
+			if (!isAsset)
+			{
+				Engine.objects.Add(this);
+			}
+		}
+
+		public string tag { get; set; } = "Untagged";
+
+		public bool activeSelf { get; private set; }
+
+		public bool activeInHierarchy
+		{
+			get { return activeSelf && !isAsset && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public Transform transform
+		{
+			get { return (Transform)components[0]; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public void SetActive(bool value)
+		{
+			activeSelf = value;
+			Engine.Wake(this);
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		/// <summary>
+		/// A Transform subclass such as RectTransform takes the place of the object's Transform.
+		/// </summary>
+		public Component AddComponent(Type type)
+		{
+			Component component = (Component)Activator.CreateInstance(type, true);
+			component.gameObject = this;
+			if (component is Transform)
+			{
+				((Transform)component).TakePlaceOf(transform);
+				components[0] = component;
+				return component;
+			}
+			components.Add(component);
+			if (component is MonoBehaviour)
+			{
+				Engine.behaviours.Add((MonoBehaviour)component);
+			}
+			Engine.Wake(this);
+			return component;
+		}
+
+		public T GetComponent<T>()
+		{
+			return components.OfType<T>().FirstOrDefault();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			T found = GetComponent<T>();
+			if (found != null)
+			{
+				return found;
+			}
+			foreach (Transform child in transform.children.Where(c => c.gameObject.activeInHierarchy))
+			{
+				found = child.gameObject.GetComponentInChildren<T>();
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return default(T);
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return this.tag == tag;
+		}
+
+		/// <summary>
+		/// Calls the named method on every script of this object, with the value when it takes one.
+		/// </summary>
+		public void SendMessage(string methodName, object value = null)
+		{
+			bool received = false;
+			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
+			{
+				received |= Engine.Call(script, methodName, value);
+			}
+			if (!received)
+			{
+				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+			}
+		}
+
+		public static GameObject Find(string name)
+		{
+			return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			return Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			return FindWithTag(tag);
+		}
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
+		}
+
+		internal GameObject Clone(Transform parent)
+		{
+			GameObject clone = new GameObject(name, false);
+			clone.tag = tag;
+			clone.activeSelf = activeSelf;
+			clone.transform.parent = parent;
+			clone.transform.localPosition = transform.localPosition;
+			clone.transform.localRotation = transform.localRotation;
+			foreach (Component component in components.Skip(1))
+			{
+				Component copy = component.ShallowCopy();
+				copy.gameObject = clone;
+				clone.components.Add(copy);
+				if (copy is MonoBehaviour)
+				{
+					((MonoBehaviour)copy).started = false;
+					Engine.behaviours.Add((MonoBehaviour)copy);
+				}
+			}
+			foreach (Transform child in transform.children.ToList())
+			{
+				child.gameObject.Clone(clone.transform);
+			}
+			return clone;
+		}
+	}
+}
