@@ -63,13 +63,10 @@ public class DolphinController : NPCAlly
 			// Entering player contact marks the area as eatable and refreshes the HUD button.
 			Variables.isEatableFishArea = true;
 			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().SetBtnImage();
+			CancelInvoke("SlowDown");
 			if(!isDetected)
 			{					
 				isDetected = true;
-				
-				// Cancels a name nothing schedules; the calm-down scheduled on exit is "SlowDown"
-				// and still runs.
-				CancelInvoke("SlowDownSwimSpeed");
 			}
 		}
 		if (obj.CompareTag ("PlayerDetectionSphere"))

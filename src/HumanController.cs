@@ -140,11 +140,11 @@ public class HumanController : NPCAlly {
 			
 			// Only the first entry speeds up; cancelling the pending slow-down keeps a re-entering
 			// player from ending the escape early.
+			CancelInvoke("SlowDownSwimSpeed");
 			if(!isEscaping) {
 				
 				isEscaping = true;
 				take_turn = true;
-				CancelInvoke("SlowDownSwimSpeed");
 				SpeedUpSwimSpeed();
 				
 			}

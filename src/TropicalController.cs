@@ -63,11 +63,11 @@ public class TropicalController : NPCAlly {
 			
 			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().SetBtnImage();
 			
+			CancelInvoke("SlowDown");
+			
 			if(!isDetected) {
 				
 				isDetected = true;
-				
-				CancelInvoke("SlowDownSwimSpeed");
 				
 			}
 			
