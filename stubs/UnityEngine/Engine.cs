@@ -29,6 +29,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		internal const double Epsilon = 1e-7;
 		internal static double time;
 		static double fixedTime;
 		internal static int frame;
@@ -48,10 +49,10 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			RunStarts();
-			double target = time + FrameTime * Time.timeScale;
-			while (fixedTime + Time.fixedDeltaTime <= target + 1e-7)
+			double target = time + Seconds(FrameTime * Time.timeScale);
+			while (fixedTime + Seconds(Time.fixedDeltaTime) <= target + Epsilon)
 			{
-				fixedTime += Time.fixedDeltaTime;
+				fixedTime += Seconds(Time.fixedDeltaTime);
 				SetTime(fixedTime, Time.fixedDeltaTime);
 				step++;
 				RunStarts();
@@ -66,11 +67,11 @@ namespace UnityEngine
 			SetTime(target, FrameTime * Time.timeScale);
 			RunStarts();
 			Broadcast("Update");
-			foreach (Invocation invocation in invokes.Where(i => i.at <= time).ToList())
+			foreach (Invocation invocation in invokes.Where(i => i.at <= time + Epsilon).ToList())
 			{
 				if (invocation.repeat > 0f)
 				{
-					invocation.at += invocation.repeat;
+					invocation.at += Seconds(invocation.repeat);
 				}
 				else
 				{
@@ -88,7 +89,7 @@ namespace UnityEngine
 			}
 			routines.RemoveAll(r => r.done);
 			Broadcast("LateUpdate");
-			foreach (KeyValuePair<Object, double> entry in destroys.Where(d => d.Value <= time).ToList())
+			foreach (KeyValuePair<Object, double> entry in destroys.Where(d => d.Value <= time + Epsilon).ToList())
 			{
 				destroys.Remove(entry);
 				DestroyNow(entry.Key);
@@ -128,6 +129,15 @@ namespace UnityEngine
 			Application.loadedLevels.Clear();
 			Application.openedURLs.Clear();
 			Random.InitState(0);
+		}
+
+		/// <summary>
+		/// Seconds given as a float, to the microsecond, so that fifty frames of 0.02 s make one
+		/// second.
+		/// </summary>
+		internal static double Seconds(float seconds)
+		{
+			return Math.Round(seconds, 6);
 		}
 
 		static void SetTime(double now, float delta)
@@ -218,7 +228,7 @@ namespace UnityEngine
 
 		internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay, float repeatRate)
 		{
-			invokes.Add(new Invocation { owner = owner, method = methodName, at = time + delay, repeat = repeatRate });
+			invokes.Add(new Invocation { owner = owner, method = methodName, at = time + Seconds(delay), repeat = repeatRate });
 		}
 
 		internal static void CancelInvokes(MonoBehaviour owner, string methodName)
@@ -228,7 +238,7 @@ namespace UnityEngine
 
 		internal static void ScheduleDestroy(Object obj, float delay)
 		{
-			destroys.Add(new KeyValuePair<Object, double>(obj, time + delay));
+			destroys.Add(new KeyValuePair<Object, double>(obj, time + Seconds(delay)));
 		}
 
 		static void DestroyNow(Object obj)

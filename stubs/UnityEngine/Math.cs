@@ -211,6 +211,10 @@ namespace UnityEngine
 		{
 			Vector3 from = fromDirection.normalized;
 			Vector3 to = toDirection.normalized;
+			if (from == Vector3.zero || to == Vector3.zero)
+			{
+				return identity;
+			}
 			float dot = Mathf.Clamp(Vector3.Dot(from, to), -1f, 1f);
 			Vector3 axis = Vector3.Cross(from, to);
 			if (axis.sqrMagnitude < 1E-12f)

@@ -76,7 +76,7 @@ namespace UnityEngine
 				}
 				if (waitingFor is WaitForSeconds)
 				{
-					return Engine.time >= resumeAt;
+					return Engine.time + Engine.Epsilon >= resumeAt;
 				}
 				return Engine.frame > resumeAfterFrame;
 			}
@@ -94,7 +94,7 @@ namespace UnityEngine
 			resumeAfterStep = Engine.step;
 			if (waitingFor is WaitForSeconds)
 			{
-				resumeAt = Engine.time + ((WaitForSeconds)waitingFor).seconds;
+				resumeAt = Engine.time + Engine.Seconds(((WaitForSeconds)waitingFor).seconds);
 			}
 		}
 	}

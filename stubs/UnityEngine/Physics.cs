@@ -196,7 +196,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Moves the bodies, then sends Enter, Stay and Exit messages for the pairs that meet.
+		/// Moves the bodies, then sends Enter, Stay and Exit messages for the pairs that meet. A
+		/// character controller meets triggers only, as it gets no collision messages.
 		/// </summary>
 		internal static void Step()
 		{
@@ -212,7 +213,8 @@ namespace UnityEngine
 				{
 					Collider a = colliders[i];
 					Collider b = colliders[j];
-					if (CanMeet(a, b) && Vector3.Distance(a.WorldCenter, b.WorldCenter) <= a.Radius + b.Radius)
+					bool controllerTouch = (a is CharacterController || b is CharacterController) && !a.isTrigger && !b.isTrigger;
+					if (!controllerTouch && CanMeet(a, b) && Vector3.Distance(a.WorldCenter, b.WorldCenter) <= a.Radius + b.Radius)
 					{
 						now.Add(Tuple.Create(a, b));
 					}
