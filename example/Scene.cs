@@ -76,7 +76,7 @@ public static class Scene
 	/// </summary>
 	public static GameObject Orca(Vector3 position)
 	{
-		GameObject orca = Make("KillerWhale", "Player", position, null, typeof(Rigidbody), typeof(CharacterController), typeof(CapsuleCollider), typeof(Animator),
+		GameObject orca = Make("KillerWhale", "Player", position, null, typeof(Rigidbody), typeof(CapsuleCollider), typeof(CharacterController), typeof(Animator),
 			typeof(PlayerController), typeof(RotatePlayerUpDown), typeof(AttackingPositionController));
 		orca.GetComponent<Rigidbody>().useGravity = false;
 		orca.GetComponent<Rigidbody>().drag = 2;
