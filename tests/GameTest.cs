@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene, first-run progress and start-of-level state.
+/// </summary>
+public abstract class GameTest
+{
+	protected static readonly string prefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".txt");
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		PlayerPrefs.path = prefsFile;
+		PlayerPrefs.DeleteAll();
+		UserPrefs.Load();
+		Variables.Reset();
+		Variables.rateCount = 0;
+		Constants.currentLevelType = Constants.LevelType.HUMAN_KILLING;
+	}
+
+	protected static void Run(float seconds)
+	{
+		Engine.Run(seconds);
+	}
+
+	/// <summary>
+	/// The gameplay scene of a level with the orca at the given place, after its first frame.
+	/// </summary>
+	protected static GameObject Level(int level, Constants.LevelType type, float z = 0)
+	{
+		Scene.StartLevel(level, type);
+		GameObject orca = Scene.Gameplay(new Vector3(0, 100, z));
+		Engine.Frame();
+		return orca;
+	}
+
+	protected static EventHandler Hud
+	{
+		get { return GameObject.FindWithTag("Hud").GetComponent<EventHandler>(); }
+	}
+
+	protected static GameManager.GameState State
+	{
+		get { return GameManager.Instance.GetCurrentGameState(); }
+	}
+
+	protected static T Npc<T>(string name, string tag, float z) where T : Component
+	{
+		return Scene.Npc<T>(name, tag, new Vector3(0, 100, z));
+	}
+
+	protected static T Add<T>(string name, string tag = "Untagged") where T : Component
+	{
+		GameObject go = Scene.Make(name, tag, Vector3.zero, null, typeof(T));
+		go.SetActive(true);
+		return go.GetComponent<T>();
+	}
+
+	/// <summary>
+	/// A popup's button carrying the popup's listener, as the popups' prefabs have them.
+	/// </summary>
+	protected static T PopupButton<T>(string name) where T : Component
+	{
+		GameObject go = Scene.Make(name, "Untagged", Vector3.zero, null, typeof(RectTransform), typeof(Image), typeof(Button), typeof(T));
+		go.SetActive(true);
+		return go.GetComponent<T>();
+	}
+
+	protected static bool Exists(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+}
