@@ -30,14 +30,36 @@ public abstract class GameTest
 	}
 
 	/// <summary>
-	/// The gameplay scene of a level with the orca at the given place, after its first frame.
+	/// The gameplay scene of a level with the orca at the given place, after its first frame unless
+	/// asked not to start.
 	/// </summary>
-	protected static GameObject Level(int level, Constants.LevelType type, float z = 0)
+	protected static GameObject Level(int level, Constants.LevelType type, float z = 0, bool start = true)
 	{
 		Scene.StartLevel(level, type);
 		GameObject orca = Scene.Gameplay(new Vector3(0, 100, z));
-		Engine.Frame();
+		if (start)
+		{
+			Engine.Frame();
+		}
 		return orca;
+	}
+
+	protected static GAManager Analytics
+	{
+		get { return SingeltonBase<GAManager>.Instance; }
+	}
+
+	protected static string LoadedLevel
+	{
+		get { return Application.loadedLevels.Count > 0 ? Application.loadedLevels[Application.loadedLevels.Count - 1] : null; }
+	}
+
+	/// <summary>
+	/// Gives a popup's prefab the tag its listeners look it up by.
+	/// </summary>
+	protected static void TagPrefab(string path, string tag)
+	{
+		((GameObject)Resources.Load(path)).tag = tag;
 	}
 
 	protected static EventHandler Hud
