@@ -11,10 +11,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal readonly bool isAsset;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name, params Type[] components) : this(name, false)
 		{
 			foreach (Type type in components)
@@ -55,11 +51,6 @@ namespace UnityEngine
 			get { return (Transform)components[0]; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
@@ -96,11 +87,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return components.OfType<T>().FirstOrDefault();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
 		public T GetComponentInChildren<T>()

@@ -18,11 +18,6 @@ namespace UnityEngine
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Engine.CancelInvokes(this, methodName);

@@ -140,12 +140,6 @@ namespace UnityEngine
 			set { gameObject.name = value; }
 		}
 
-		public string tag
-		{
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
 		/// <summary>
 		/// Called once when the component first sits on an active object.
 		/// </summary>
@@ -186,11 +180,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag)
 		{
 			return gameObject.CompareTag(tag);
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 	}
 

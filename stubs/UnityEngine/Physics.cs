@@ -25,7 +25,7 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public RigidbodyConstraints constraints;
-		public Vector3 velocity;
+		internal Vector3 velocity;
 
 		public Vector3 position
 		{
@@ -145,11 +145,6 @@ namespace UnityEngine
 		public GameObject gameObject
 		{
 			get { return collider.gameObject; }
-		}
-
-		public Transform transform
-		{
-			get { return collider.transform; }
 		}
 	}
 

@@ -3,12 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World,
-		Self
-	}
-
 	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
@@ -52,11 +46,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.up; }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
 		/// <summary>
 		/// Setting the parent keeps the world pose.
 		/// </summary>
@@ -80,11 +69,6 @@ namespace UnityEngine
 				rotation = worldRotation;
 				Engine.Wake(gameObject);
 			}
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		public Transform GetChild(int index)
@@ -114,17 +98,12 @@ namespace UnityEngine
 			return Find(name);
 		}
 
-		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+		/// <summary>
+		/// Turns about the object's own axes.
+		/// </summary>
+		public void Rotate(Vector3 eulers)
 		{
-			Quaternion turn = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-			{
-				localRotation = localRotation * turn;
-			}
-			else
-			{
-				rotation = turn * rotation;
-			}
+			localRotation = localRotation * Quaternion.Euler(eulers);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
