@@ -260,7 +260,6 @@ namespace UnityEngine
 			{
 				DestroyNow(child.gameObject);
 			}
-			go.transform.parent = null;
 			foreach (Component component in go.components)
 			{
 				component.destroyed = true;
@@ -268,6 +267,7 @@ namespace UnityEngine
 			}
 			go.destroyed = true;
 			objects.Remove(go);
+			go.transform.parent = null;
 		}
 	}
 }
