@@ -22,7 +22,7 @@ public static class Program
 		GameManager.GameState state = gameManager.GetCurrentGameState();
 		int missionCount = Variables.currentMissionCount;
 		HashSet<string> told = new HashSet<string>();
-		Debug.Log("Level 1: " + missionCount + " humans to eat; state " + state);
+		Debug.Log("Level 1: " + missionCount + " humans to eat; " + UserPrefs.totalCoins + " coins saved; state " + state);
 		for (int frame = 0; frame * Engine.FrameTime < TimeLimit; frame++)
 		{
 			Engine.Frame();
