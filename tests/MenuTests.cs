@@ -107,6 +107,10 @@ public class MenuTests : GameTest
 		buttons[1].onHomeBtnClick();
 		Assert.Equal(GameManager.GameState.MAINMENU, State);
 		Assert.Equal("MenuScene", LoadedLevel);
+		Time.timeScale = 0;
+		buttons[0].onCloseBtnClick();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(4, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
 	}
 
 	[Fact]
@@ -148,6 +152,10 @@ public class MenuTests : GameTest
 		buttons[1].onHomeBtnClick();
 		Assert.Equal(GameManager.GameState.MAINMENU, State);
 		Assert.Equal("MenuScene", LoadedLevel);
+		Time.timeScale = 0;
+		buttons[0].onCloseBtnClick();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(3, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
 	}
 
 	[Fact]
