@@ -78,6 +78,20 @@ public class MenuTests : GameTest
 		return buttons;
 	}
 
+	/// <summary>
+	/// Home leaves for the menu; Close restores time. Each shows the closing ad.
+	/// </summary>
+	static void GoesHomeAndCloses(System.Action home, System.Action close, int closingAds)
+	{
+		home();
+		Assert.Equal(GameManager.GameState.MAINMENU, State);
+		Assert.Equal("MenuScene", LoadedLevel);
+		Time.timeScale = 0;
+		close();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(closingAds, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
+	}
+
 	[Fact]
 	public void LevelCompletePopupUnlocksTheNextLevelAndItsButtonsGoOnRetryOrLeave()
 	{
@@ -104,13 +118,7 @@ public class MenuTests : GameTest
 		Assert.Null(LoadedLevel);
 		Run(0.2f);
 		Assert.Equal("Killer_Whale_Sim2", LoadedLevel);
-		buttons[1].onHomeBtnClick();
-		Assert.Equal(GameManager.GameState.MAINMENU, State);
-		Assert.Equal("MenuScene", LoadedLevel);
-		Time.timeScale = 0;
-		buttons[0].onCloseBtnClick();
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(4, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
+		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 4);
 	}
 
 	[Fact]
@@ -149,13 +157,7 @@ public class MenuTests : GameTest
 		Assert.Null(GameObject.FindWithTag("Hud"));
 		Assert.Null(GameObject.FindWithTag("Joystick"));
 		Assert.Equal("Killer_Whale_Sim2", LoadedLevel);
-		buttons[1].onHomeBtnClick();
-		Assert.Equal(GameManager.GameState.MAINMENU, State);
-		Assert.Equal("MenuScene", LoadedLevel);
-		Time.timeScale = 0;
-		buttons[0].onCloseBtnClick();
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(3, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
+		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 3);
 	}
 
 	[Fact]
