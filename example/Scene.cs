@@ -23,11 +23,19 @@ public static class Scene
 		return go;
 	}
 
+	/// <summary>
+	/// An object made and activated at once, for parts whose fields need no setting first.
+	/// </summary>
+	public static GameObject Spawn(string name, string tag, Vector3 position, Transform parent, params Type[] components)
+	{
+		GameObject go = Make(name, tag, position, parent, components);
+		go.SetActive(true);
+		return go;
+	}
+
 	static T Part<T>(string name, Transform parent) where T : Component
 	{
-		GameObject go = Make(name, "Untagged", Vector3.zero, parent, typeof(T));
-		go.SetActive(true);
-		return go.GetComponent<T>();
+		return Spawn(name, "Untagged", Vector3.zero, parent, typeof(T)).GetComponent<T>();
 	}
 
 	/// <summary>
@@ -83,10 +91,9 @@ public static class Scene
 		orca.GetComponent<CapsuleCollider>().height = 6;
 		Part<ParticleSystem>("SurfaceWaterEffect", orca.transform).playOnAwake = false;
 		Part<ParticleSystem>("UnderSurfaceWaterEffect", orca.transform).playOnAwake = false;
-		Make("EmptyBody", "Untagged", new Vector3(0, 5, -12), orca.transform).SetActive(true);
-		Make("EmptyBody2", "Untagged", new Vector3(0, 5, -10), orca.transform).SetActive(true);
-		GameObject mouth = Make("Mouth", "Untagged", new Vector3(0, 0, 3), orca.transform);
-		mouth.SetActive(true);
+		Spawn("EmptyBody", "Untagged", new Vector3(0, 5, -12), orca.transform);
+		Spawn("EmptyBody2", "Untagged", new Vector3(0, 5, -10), orca.transform);
+		GameObject mouth = Spawn("Mouth", "Untagged", new Vector3(0, 0, 3), orca.transform);
 		orca.GetComponent<PlayerController>().playerMouth = mouth.transform;
 		GameObject detection = Make("DetectionSphere", "PlayerDetectionSphere", Vector3.zero, orca.transform, typeof(SphereCollider));
 		detection.GetComponent<SphereCollider>().radius = 40;
@@ -120,10 +127,8 @@ public static class Scene
 	public static GameObject Gameplay(Vector3 orcaPosition)
 	{
 		EventHandler hud = Hud();
-		GameObject joystick = Make("Joystick", "Joystick", Vector3.zero, null, typeof(EasyMobileJoystick));
-		joystick.SetActive(true);
-		GameObject radar = Make("Radar", "Radar", Vector3.zero, null, typeof(Radar));
-		radar.SetActive(true);
+		GameObject joystick = Spawn("Joystick", "Joystick", Vector3.zero, null, typeof(EasyMobileJoystick));
+		GameObject radar = Spawn("Radar", "Radar", Vector3.zero, null, typeof(Radar));
 		GameObject orca = Orca(orcaPosition);
 		GameObject camera = Make("Main Camera", "MainCamera", orcaPosition + new Vector3(0, 5, -12), null, typeof(Camera), typeof(SmoothFollow), typeof(GameOverManager));
 		camera.GetComponent<SmoothFollow>().target = orca.transform;

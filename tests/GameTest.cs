@@ -79,9 +79,7 @@ public abstract class GameTest
 
 	protected static T Add<T>(string name, string tag = "Untagged") where T : Component
 	{
-		GameObject go = Scene.Make(name, tag, Vector3.zero, null, typeof(T));
-		go.SetActive(true);
-		return go.GetComponent<T>();
+		return Scene.Spawn(name, tag, Vector3.zero, null, typeof(T)).GetComponent<T>();
 	}
 
 	/// <summary>
@@ -89,9 +87,7 @@ public abstract class GameTest
 	/// </summary>
 	protected static T PopupButton<T>(string name) where T : Component
 	{
-		GameObject go = Scene.Make(name, "Untagged", Vector3.zero, null, typeof(RectTransform), typeof(Image), typeof(Button), typeof(T));
-		go.SetActive(true);
-		return go.GetComponent<T>();
+		return Scene.Spawn(name, "Untagged", Vector3.zero, null, typeof(RectTransform), typeof(Image), typeof(Button), typeof(T)).GetComponent<T>();
 	}
 
 	protected static bool Exists(string name)

@@ -7,13 +7,6 @@ using Xunit;
 
 public class SceneryTests : GameTest
 {
-	static GameObject Child(string name, Transform parent, Vector3 position, params Type[] components)
-	{
-		GameObject go = Scene.Make(name, "Untagged", position, parent, components);
-		go.SetActive(true);
-		return go;
-	}
-
 	[Fact]
 	public void TheHintCameraTakesTheLevelsPoseHidingTheHudAndMovesBack()
 	{
@@ -46,8 +39,8 @@ public class SceneryTests : GameTest
 		rig.GetComponent<Rigidbody>().useGravity = false;
 		rig.GetComponent<SphereCollider>().isTrigger = true;
 		CameraCollisionController controller = rig.GetComponent<CameraCollisionController>();
-		controller.cameraBodyTransform = Child("CameraBody", rig.transform, new Vector3(0, 5, -10)).transform;
-		controller.cameraBodyUpTranform = Child("CameraBodyUp", rig.transform, new Vector3(0, 12, -6)).transform;
+		controller.cameraBodyTransform = Scene.Spawn("CameraBody", "Untagged", new Vector3(0, 5, -10), rig.transform).transform;
+		controller.cameraBodyUpTranform = Scene.Spawn("CameraBodyUp", "Untagged", new Vector3(0, 12, -6), rig.transform).transform;
 		controller.cameraBodyUpTranform.localEulerAngles = new Vector3(40, 0, 0);
 		rig.SetActive(true);
 		Add<BoxCollider>("Rock", "Terrain").transform.position = new Vector3(0, 0, 100);
@@ -69,8 +62,8 @@ public class SceneryTests : GameTest
 		RenderSettings.fogColor = sky;
 		GameObject eye = Scene.Make("UnderWater", "Untagged", new Vector3(0, 120, 0), null, typeof(UnderWater));
 		eye.GetComponent<UnderWater>().underwaterLevel = 100;
-		ParticleSystem bubbles = Child("Bubbles", eye.transform, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-		Child("Specs", eye.transform, Vector3.zero, typeof(ParticleSystem));
+		ParticleSystem bubbles = Scene.Spawn("Bubbles", "Untagged", Vector3.zero, eye.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		Scene.Spawn("Specs", "Untagged", Vector3.zero, eye.transform, typeof(ParticleSystem));
 		eye.SetActive(true);
 		Run(0.1f);
 		Assert.False(bubbles.isPlaying || bubbles.IsAlive());
@@ -95,16 +88,16 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void EffectsStopRotateAndRemoveThemselves()
 	{
-		GameObject splash = Child("Splash", null, Vector3.zero, typeof(ParticleSystem), typeof(StopParticles), typeof(DestroyParticles));
-		GameObject blood = Child("Blood", null, Vector3.zero);
+		GameObject splash = Scene.Spawn("Splash", "Untagged", Vector3.zero, null, typeof(ParticleSystem), typeof(StopParticles), typeof(DestroyParticles));
+		GameObject blood = Scene.Spawn("Blood", "Untagged", Vector3.zero, null);
 		GameObject drops = Scene.Make("Drops", "Untagged", Vector3.zero, blood.transform, typeof(ParticleSystem), typeof(DestroyChildParticles));
 		drops.GetComponent<ParticleSystem>().loop = false;
 		drops.GetComponent<ParticleSystem>().duration = 1;
 		drops.SetActive(true);
-		GameObject spinner = Child("Effect", null, Vector3.zero, typeof(RotateEffect));
-		GameObject mark = Child("Exclamation", null, Vector3.zero, typeof(ExclamationMarkController));
-		GameObject body = Child("Shark", null, Vector3.zero, typeof(Animator));
-		GameObject skin = Child("Skin", body.transform, Vector3.zero, typeof(ComponentHandler));
+		GameObject spinner = Scene.Spawn("Effect", "Untagged", Vector3.zero, null, typeof(RotateEffect));
+		GameObject mark = Scene.Spawn("Exclamation", "Untagged", Vector3.zero, null, typeof(ExclamationMarkController));
+		GameObject body = Scene.Spawn("Shark", "Untagged", Vector3.zero, null, typeof(Animator));
+		GameObject skin = Scene.Spawn("Skin", "Untagged", Vector3.zero, body.transform, typeof(ComponentHandler));
 		Run(1);
 		Assert.Equal(20f, mark.transform.eulerAngles.y, 0.01f);
 		Assert.Contains(Math.Round(spinner.transform.eulerAngles.z), new double[] { 60, 300 });
@@ -149,7 +142,7 @@ public class SceneryTests : GameTest
 	{
 		Level(0, Constants.LevelType.HUMAN_KILLING);
 		GameObject arrow = Scene.Make("Arrow", "AlignedArrow", new Vector3(0, 100, 0), null);
-		MeshRenderer mesh = Child("Mesh", arrow.transform, Vector3.zero, typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+		MeshRenderer mesh = Scene.Spawn("Mesh", "Untagged", Vector3.zero, arrow.transform, typeof(MeshRenderer)).GetComponent<MeshRenderer>();
 		arrow.SetActive(true);
 		ArrowDirectionController hints = Add<ArrowDirectionController>("Hints");
 		Add<Transform>("Male").position = new Vector3(0, 100, 60);
@@ -177,7 +170,7 @@ public class SceneryTests : GameTest
 		GameObject orca = Level(0, Constants.LevelType.HUMAN_KILLING);
 		Text fps = Add<Text>("FPS");
 		fps.gameObject.AddComponent<CSharpFPS>();
-		GameObject topCenter = Child("TopCenter", GameObject.FindWithTag("Hud").transform, Vector3.zero);
+		GameObject topCenter = Scene.Spawn("TopCenter", "Untagged", Vector3.zero, GameObject.FindWithTag("Hud").transform);
 		CanvasGroup eventPanel = Scene.Make("bg_Event", "bg_Event", Vector3.zero, topCenter.transform, typeof(CanvasGroup)).GetComponent<CanvasGroup>();
 		eventPanel.gameObject.SetActive(true);
 		Text eventText = Add<Text>("lbl_EventDescription", "lbl_EventDescription");
