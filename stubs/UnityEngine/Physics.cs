@@ -191,8 +191,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Moves the bodies, then sends Enter, Stay and Exit messages for the pairs that meet. A
-		/// character controller meets triggers only, as it gets no collision messages.
+		/// Moves the bodies, then sends Enter, Stay and Exit messages for the pairs that meet.
 		/// </summary>
 		internal static void Step()
 		{
@@ -208,8 +207,7 @@ namespace UnityEngine
 				{
 					Collider a = colliders[i];
 					Collider b = colliders[j];
-					bool controllerTouch = (a is CharacterController || b is CharacterController) && !a.isTrigger && !b.isTrigger;
-					if (!controllerTouch && CanMeet(a, b) && Vector3.Distance(a.WorldCenter, b.WorldCenter) <= a.Radius + b.Radius)
+					if (CanMeet(a, b) && Vector3.Distance(a.WorldCenter, b.WorldCenter) <= a.Radius + b.Radius)
 					{
 						now.Add(Tuple.Create(a, b));
 					}
@@ -238,10 +236,15 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Two live colliders on unrelated objects, not ignored, with a body or controller among them.
+		/// A character controller meets triggers only, as it gets no collision messages.
 		/// </summary>
 		static bool CanMeet(Collider a, Collider b)
 		{
 			if (!a || !b || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy || ignored.Contains(Tuple.Create(a, b)))
+			{
+				return false;
+			}
+			if ((a is CharacterController || b is CharacterController) && !a.isTrigger && !b.isTrigger)
 			{
 				return false;
 			}
