@@ -85,9 +85,9 @@ public abstract class GameTest
 	/// <summary>
 	/// A popup's button carrying the popup's listener, as the popups' prefabs have them.
 	/// </summary>
-	protected static T PopupButton<T>(string name) where T : Component
+	protected static T PopupButton<T>(string name, Transform popup = null) where T : Component
 	{
-		return Scene.Spawn(name, "Untagged", Vector3.zero, null, typeof(RectTransform), typeof(Image), typeof(Button), typeof(T)).GetComponent<T>();
+		return Scene.Spawn(name, "Untagged", Vector3.zero, popup, typeof(RectTransform), typeof(Image), typeof(Button), typeof(T)).GetComponent<T>();
 	}
 
 	protected static bool Exists(string name)

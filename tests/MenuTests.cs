@@ -143,6 +143,30 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void PopupPrefabsOpenAsCopiesThatWorkOnTheirOwnParts()
+	{
+		Level(17, Constants.LevelType.ANIMAL_KILLING);
+		Transform prefab = ((GameObject)Resources.Load("uGUIMenus/LevelComplete")).transform;
+		foreach (string name in new[] { "btn_Next", "btn_Home", "btn_Retry" })
+		{
+			PopupButton<LevelCompleteListener>(name, prefab);
+		}
+		GameManager.Instance.ChangeState(GameManager.GameState.LEVELCOMPLETE);
+		Engine.Frame();
+		Transform popup = GameObject.Find("LevelComplete(Clone)").transform;
+		Assert.False(popup.Find("btn_Next").GetComponent<Image>().enabled);
+		Assert.Equal(-88f, popup.Find("btn_Home").GetComponent<RectTransform>().anchoredPosition.x);
+
+		GameObject writer = (GameObject)Resources.Load("uGUIMenus/MissionTypeWriter");
+		Text prefabText = Scene.Spawn("Typed", "Untagged", Vector3.zero, writer.transform, typeof(Text)).GetComponent<Text>();
+		typeof(MissionTypeWriterController).GetField("levelPrintText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(writer.AddComponent<MissionTypeWriterController>(), prefabText);
+		Add<MissionObjective>("MissionObjective");
+		Run(0.04f);
+		Assert.Equal("B", GameObject.Find("MissionTypeWriter(Clone)").GetComponentInChildren<Text>().text);
+		Assert.Equal("", prefabText.text);
+	}
+
+	[Fact]
 	public void LevelFailRetryRemovesTheHudAndReloadsAndHomeLeaves()
 	{
 		Level(3, Constants.LevelType.HUMAN_KILLING);

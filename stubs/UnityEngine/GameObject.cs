@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -148,19 +149,66 @@ namespace UnityEngine
 			return Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
 		}
 
-		internal GameObject Clone(Transform parent)
+		/// <summary>
+		/// Copies this object, its children and their components. A reference that a copied component
+		/// holds to an object or component inside the copied hierarchy, alone or in an array, is
+		/// pointed at the copy's match; other references stay.
+		/// </summary>
+		internal GameObject Clone()
+		{
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject clone = Clone(null, copies);
+			foreach (Component copy in copies.Values.OfType<Component>().Where(c => !(c is Transform)))
+			{
+				for (Type type = copy.GetType(); type != typeof(Object); type = type.BaseType)
+				{
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						object value = field.GetValue(copy);
+						Object[] array = value as Object[];
+						if (array != null)
+						{
+							array = (Object[])array.Clone();
+							for (int i = 0; i < array.Length; i++)
+							{
+								array[i] = CopyOf(array[i], copies);
+							}
+							field.SetValue(copy, array);
+						}
+						else if (value is Object)
+						{
+							field.SetValue(copy, CopyOf((Object)value, copies));
+						}
+					}
+				}
+			}
+			return clone;
+		}
+
+		static Object CopyOf(Object original, Dictionary<Object, Object> copies)
+		{
+			Object copy;
+			return !ReferenceEquals(original, null) && copies.TryGetValue(original, out copy) ? copy : original;
+		}
+
+		GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
 		{
 			GameObject clone = new GameObject(name, false);
+			// Keeps the transform's type, such as RectTransform.
+			clone.AddComponent(transform.GetType());
 			clone.tag = tag;
 			clone.activeSelf = activeSelf;
 			clone.transform.parent = parent;
 			clone.transform.localPosition = transform.localPosition;
 			clone.transform.localRotation = transform.localRotation;
+			copies[this] = clone;
+			copies[transform] = clone.transform;
 			foreach (Component component in components.Skip(1))
 			{
 				Component copy = component.ShallowCopy();
 				copy.gameObject = clone;
 				clone.components.Add(copy);
+				copies[component] = copy;
 				if (copy is MonoBehaviour)
 				{
 					((MonoBehaviour)copy).started = false;
@@ -169,7 +217,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in transform.children.ToList())
 			{
-				child.gameObject.Clone(clone.transform);
+				child.gameObject.Clone(clone.transform, copies);
 			}
 			return clone;
 		}

@@ -75,12 +75,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Clones a GameObject with its children and a shallow copy of each component, named
-		/// "name(Clone)".
+		/// Clones a GameObject with its children and a copy of each component, named "name(Clone)".
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = ((GameObject)original).Clone(null);
+			GameObject clone = ((GameObject)original).Clone();
 			clone.name = original.name + "(Clone)";
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
