@@ -47,6 +47,11 @@ public class Constants
 		new string[] { "diver", "Woman", "Male", "Female", "boat" },
 		new string[] { "Woman", "diver", "Female", "Male", "TropicalFishGroup" },
 		new string[] { "Shark", "KillerWhale", "JellyFish", "Boss", "boat" },
-		new string[] { "KillerWhale", "Shark", "Boss", "JellyFish", "Woman" }
+		new string[] { "KillerWhale", "Shark", "Boss", "JellyFish", "Woman" },
+		// No area hands out IDs 6 to 8.
+		null,
+		null,
+		null,
+		new string[] { "Boss", "KillerWhale", "Shark", "JellyFish", "boat" }
 	};
 }

@@ -155,6 +155,15 @@ public class SceneryTests : GameTest
 		Assert.Equal(90f, arrow.transform.eulerAngles.y, 0.01f);
 		hints.HideArrow();
 		Assert.False(mesh.enabled || Variables.hintActive);
+		GameObject area = Scene.Make("ChallengeArea9", "Untagged", new Vector3(0, 100, 0), null, typeof(SphereCollider), typeof(ChallengeAreasController));
+		area.GetComponent<SphereCollider>().isTrigger = true;
+		area.SetActive(true);
+		Add<Transform>("Boss").position = new Vector3(-30, 100, 0);
+		Engine.Frame();
+		Assert.Equal(9, Variables.areaID);
+		hints.EnableHintArrow();
+		Engine.Frame();
+		Assert.Equal(270f, arrow.transform.eulerAngles.y, 0.01f);
 
 		ArrowController hudArrow = Add<ArrowController>("HudArrow");
 		hudArrow.transform.position = new Vector3(0, 0, 10);
