@@ -199,7 +199,7 @@ public class NPCAlly : NPC
 			rotation = new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y + 90, transform.eulerAngles.z);
 		}		
 		// Picks a quarter turn left or right at random.
-		NPCRigidbody.rotation = Quaternion.FromToRotation (transform.eulerAngles, rotation);
+		NPCRigidbody.rotation = Quaternion.Euler (rotation);
 	}
 	
 	public void escapeTropical()

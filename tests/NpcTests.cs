@@ -57,6 +57,11 @@ public class NpcTests : GameTest
 		Trailed(orca, human, 0.5f);
 		Assert.Equal(0f, animator.GetFloat("Speed"));
 		Assert.False(Variables.isHumanArea);
+		UserPrefs.currentLevel = 3;
+		Touch(orca, Facing(human, 0));
+		Engine.Frame();
+		Assert.Contains(System.Math.Round(human.transform.eulerAngles.y), new double[] { 90, 270 });
+		Assert.Equal(1f, human.transform.up.y, 0.001f);
 	}
 
 	[Fact]
