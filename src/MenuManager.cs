@@ -28,7 +28,6 @@ public class MenuManager : MonoBehaviour
 	/// </summary>
 	public void PurchaseProductResult(string package, bool result)
 	{
-		Variables.isBtnRestoreSource = false;
 		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.THANKYOU);
 	}
 }

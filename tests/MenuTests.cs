@@ -431,15 +431,21 @@ public class MenuTests : GameTest
 		game.Restore();
 		Assert.False(UserPrefs.isIgnoreAds);
 
+		GameObject thanks = (GameObject)Resources.Load("uGUIMenus/LevelThankyou");
+		LevelThankyouListener listener = thanks.AddComponent<LevelThankyouListener>();
+		listener.successful_purchase_text = Scene.Spawn("Purchased", "Untagged", Vector3.zero, thanks.transform, typeof(Image)).GetComponent<Image>();
+		listener.successul_unlocked_text = Scene.Spawn("Unlocked", "Untagged", Vector3.zero, thanks.transform, typeof(Image)).GetComponent<Image>();
 		Variables.isBtnRestoreSource = true;
 		game.PurchaseProductResult("coins", true, "receipt", "signature");
+		Engine.Frame();
 		Assert.True(UserPrefs.isIgnoreAds);
 		Assert.True(UserPrefs.playerUnlockArray[0]);
 		Assert.Equal(1, PlayerPrefs.GetInt("isIgnoreAds"));
 		Assert.Contains("Shop:IAP:Success", Analytics.events);
-		Assert.False(Variables.isBtnRestoreSource);
 		Assert.Equal(GameManager.GameState.THANKYOU, State);
-		Assert.True(Exists("LevelThankyou(Clone)"));
+		Transform popup = GameObject.Find("LevelThankyou(Clone)").transform;
+		Assert.False(popup.Find("Purchased").GetComponent<Image>().enabled);
+		Assert.True(popup.Find("Unlocked").GetComponent<Image>().enabled);
 	}
 
 	[Fact]
