@@ -142,6 +142,14 @@ public class MenuTests : GameTest
 		Assert.Equal(6, UserPrefs.unlockLevelsArrays[0]);
 	}
 
+	/// <summary>
+	/// Sets the typewriter's serialized Text, as the prefab holds it.
+	/// </summary>
+	static void TypesInto(MissionTypeWriterController writer, Text text)
+	{
+		typeof(MissionTypeWriterController).GetField("levelPrintText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(writer, text);
+	}
+
 	[Fact]
 	public void PopupPrefabsOpenAsCopiesThatWorkOnTheirOwnParts()
 	{
@@ -159,7 +167,7 @@ public class MenuTests : GameTest
 
 		GameObject writer = (GameObject)Resources.Load("uGUIMenus/MissionTypeWriter");
 		Text prefabText = Scene.Spawn("Typed", "Untagged", Vector3.zero, writer.transform, typeof(Text)).GetComponent<Text>();
-		typeof(MissionTypeWriterController).GetField("levelPrintText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(writer.AddComponent<MissionTypeWriterController>(), prefabText);
+		TypesInto(writer.AddComponent<MissionTypeWriterController>(), prefabText);
 		Add<MissionObjective>("MissionObjective");
 		Run(0.04f);
 		Assert.Equal("B", GameObject.Find("MissionTypeWriter(Clone)").GetComponentInChildren<Text>().text);
@@ -496,7 +504,7 @@ public class MenuTests : GameTest
 		display.SetActive(true);
 		GameObject panel = Scene.Make("MissionTypeWriter", "LevelStart", Vector3.zero, null, typeof(MissionTypeWriterController));
 		Text typed = Add<Text>("Typed");
-		typeof(MissionTypeWriterController).GetField("levelPrintText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(panel.GetComponent<MissionTypeWriterController>(), typed);
+		TypesInto(panel.GetComponent<MissionTypeWriterController>(), typed);
 		panel.SetActive(true);
 		Engine.Frame();
 		Assert.Equal("Your food is escaping \n towards beach.", display.GetComponent<MissionObjectiveDisplay>().missionObjective.text);
