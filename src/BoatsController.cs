@@ -180,9 +180,9 @@ public class BoatsController : NPCAlly
 			human = NPCTransform.FindChild("Woman");
 			boat = NPCTransform.FindChild("boat");
 			BoatParent = NPCTransform;
-			// The rider's own Animator is removed here and rebuilt from anim and avataranim once
-			// it lands.
-			Destroy (human.GetComponent<Animator>());
+			// The rider's own Animator is removed at once, so the one gravityOff_human rebuilds
+			// from anim and avataranim is the only one.
+			DestroyImmediate (human.GetComponent<Animator>());
 			count ++;
 
 		}

@@ -197,6 +197,7 @@ public class NpcTests : GameTest
 		orca.transform.position = new Vector3(0, 110, 0);
 		Transform woman;
 		BoatsController boat = Boat<BoatsController>(out woman);
+		boat.avataranim = new Avatar();
 		Engine.Frame();
 		Assert.True(boat.isActive);
 		for (int bite = 1; bite <= 2; bite++)
@@ -213,6 +214,7 @@ public class NpcTests : GameTest
 		Run(2);
 		HumanController landed = woman.GetComponent<HumanController>();
 		Assert.True(landed != null && landed.isActive);
+		Assert.Same(boat.avataranim, woman.GetComponent<Animator>().avatar);
 		Run(10);
 		Assert.True(boat == null);
 		Assert.True(woman != null);

@@ -241,7 +241,7 @@ namespace UnityEngine
 			destroys.Add(new KeyValuePair<Object, double>(obj, time + Seconds(delay)));
 		}
 
-		static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj)
 		{
 			if (!obj)
 			{

@@ -64,6 +64,11 @@ namespace UnityEngine
 			}
 		}
 
+		public static void DestroyImmediate(Object obj)
+		{
+			Engine.DestroyNow(obj);
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}
