@@ -45,8 +45,8 @@ public class EnemyKillerWhaleController : NPCEnemy {
 		//If player is in Range
 		if(isActive && !npcHealth.getDeathStatus()) {
 			
-			// Each test only runs when the ones before fail, so within 7 units the whale attacks
-			// and otherwise chases out to 110 units.
+			// Each test only runs when the ones before fail, so within 7 units the whale attacks,
+			// chases out to 80 units and roams on out to 110.
 			if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 7.0f) {
 				
 				//Attack
@@ -55,11 +55,11 @@ public class EnemyKillerWhaleController : NPCEnemy {
 					deliverAttack();
 				}
 				
-			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 110.0f){ //Chase
+			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 80.0f){ //Chase
 			
 				chasePlayer();
 				
-			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 80.0f){	//Navigate
+			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 110.0f){	//Navigate
 				
 				navigate();
 				if(Variables.isEnemyHealthBarShowing) {

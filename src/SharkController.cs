@@ -78,11 +78,11 @@ public class SharkController : NPCEnemy {
 					Invoke("ResetAttack",resetDelay);
 				}
 				
-			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 110.0f){ //Chase
+			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 80.0f){ //Chase
 			
 				chasePlayer();
 				
-			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 80.0f){	//Navigate
+			}else if(Vector3.Distance(playerTransform.position, NPCTransform.position) < 110.0f){	//Navigate
 				
 				navigate();
 
@@ -93,7 +93,7 @@ public class SharkController : NPCEnemy {
 				}
 			}else {
 				
-				// Past the chase distance the health bar is hidden.
+				// Past the roaming distance the health bar is hidden.
 				if(Variables.isEnemyHealthBarShowing) {
 					
 					eventHandler.hideEnemyHealthBar();

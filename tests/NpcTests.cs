@@ -137,6 +137,18 @@ public class NpcTests : GameTest
 		Assert.Equal(0.86f, Hud.playerHealthBar.fillAmount, 0.001f);
 		Run(0.2f);
 		Assert.Equal(0.72f, Hud.playerHealthBar.fillAmount, 0.001f);
+		RoamsBetween80And110(shark);
+	}
+
+	/// <summary>
+	/// Between 80 and 110 units an active enemy roams on its own heading instead of chasing.
+	/// </summary>
+	static void RoamsBetween80And110(Component enemy)
+	{
+		GameObject.FindWithTag("PlayerDetectionSphere").GetComponent<SphereCollider>().radius = 100;
+		Facing(enemy, 0).transform.position = new Vector3(0, 100, 95);
+		Run(1);
+		Assert.True(enemy.transform.position.z > 96);
 	}
 
 	[Fact]
@@ -146,6 +158,7 @@ public class NpcTests : GameTest
 		EnemyKillerWhaleController whale = Facing(Npc<EnemyKillerWhaleController>("KillerWhale", "Enemy", 30), 180);
 		Run(5);
 		Assert.Equal(0.78f, Hud.playerHealthBar.fillAmount, 0.001f);
+		RoamsBetween80And110(whale);
 		for (int hit = 0; hit < 30; hit++)
 		{
 			whale.getHit(1);
