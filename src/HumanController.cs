@@ -138,8 +138,8 @@ public class HumanController : NPCAlly {
 			
 			GameObject.FindWithTag("Hud").GetComponent<EventHandler>().SetBtnImage();
 			
-			// Only the first entry speeds up; cancelling the pending slow-down keeps a re-entering
-			// player from ending the escape early.
+			// Only an entry that starts an escape speeds up; cancelling the pending slow-down keeps
+			// a re-entering player from ending the escape early.
 			CancelInvoke("SlowDownSwimSpeed");
 			if(!isEscaping) {
 				
@@ -213,11 +213,13 @@ public class HumanController : NPCAlly {
 	}
 	
 	/// <summary>
-	/// Clearing isDetected sends the human back to normal navigation on the next step.
+	/// Clearing isDetected sends the human back to normal navigation on the next step, and clearing
+	/// isEscaping lets the next entry start a new escape.
 	/// </summary>
 	void SlowDownSwimSpeed() {
 		
 		isDetected = false;
+		isEscaping = false;
 		
 		float animSpeedMultiplier = 0.0f;
 		

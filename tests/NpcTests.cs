@@ -62,6 +62,7 @@ public class NpcTests : GameTest
 		Engine.Frame();
 		Assert.Contains(System.Math.Round(human.transform.eulerAngles.y), new double[] { 90, 270 });
 		Assert.Equal(1f, human.transform.up.y, 0.001f);
+		Assert.Equal(1f, animator.GetFloat("Speed"));
 	}
 
 	[Fact]
