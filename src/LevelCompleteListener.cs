@@ -76,6 +76,7 @@ public class LevelCompleteListener : MonoBehaviour
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		Time.timeScale = 1f;
 		Resources.UnloadUnusedAssets();
+		UnityEngine.Object.Destroy(GameObject.FindWithTag("LevelComplete"));
 	}
 
 	private void setInteractable()

@@ -64,7 +64,7 @@ public class LevelFailListener : MonoBehaviour
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		Time.timeScale = 1f;
 		Resources.UnloadUnusedAssets();
-		UnityEngine.Object.Destroy(GameObject.FindWithTag("LevelComplete"));
+		UnityEngine.Object.Destroy(GameObject.FindWithTag("LevelFail"));
 	}
 
 	private void setInteractable()

@@ -79,17 +79,21 @@ public class MenuTests : GameTest
 	}
 
 	/// <summary>
-	/// Home leaves for the menu; Close restores time. Each shows the closing ad.
+	/// Home leaves for the menu; Close restores time and removes the popup with the given tag. Each
+	/// shows the closing ad.
 	/// </summary>
-	static void GoesHomeAndCloses(System.Action home, System.Action close, int closingAds)
+	static void GoesHomeAndCloses(System.Action home, System.Action close, int closingAds, string popupTag)
 	{
 		home();
 		Assert.Equal(GameManager.GameState.MAINMENU, State);
 		Assert.Equal("MenuScene", LoadedLevel);
 		Time.timeScale = 0;
+		Add<Transform>(popupTag, popupTag);
 		close();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(closingAds, SingeltonBase<AdsManager>.Instance.requests.FindAll(r => r == "ShowMopubAdOnLevelEnd").Count);
+		Engine.Frame();
+		Assert.Null(GameObject.FindWithTag(popupTag));
 	}
 
 	[Fact]
@@ -118,7 +122,7 @@ public class MenuTests : GameTest
 		Assert.Null(LoadedLevel);
 		Run(0.2f);
 		Assert.Equal("Killer_Whale_Sim2", LoadedLevel);
-		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 4);
+		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 4, "LevelComplete");
 	}
 
 	[Fact]
@@ -189,7 +193,7 @@ public class MenuTests : GameTest
 		Assert.Null(GameObject.FindWithTag("Hud"));
 		Assert.Null(GameObject.FindWithTag("Joystick"));
 		Assert.Equal("Killer_Whale_Sim2", LoadedLevel);
-		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 3);
+		GoesHomeAndCloses(buttons[1].onHomeBtnClick, buttons[0].onCloseBtnClick, 3, "LevelFail");
 	}
 
 	[Fact]
