@@ -42,7 +42,7 @@ public class LevelExitListener : MonoBehaviour
 		{
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UNMUTESOUND);
 		}
-		if (base.name.Equals("btn_Resume") || base.name.Equals("btn_Cancel"))
+		if (base.name.Equals("btn_Resume") || base.name.Equals("btnCancel"))
 		{
 			SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 			if ((bool)GameObject.FindGameObjectWithTag("Radar"))

@@ -237,6 +237,11 @@ public class MenuTests : GameTest
 		Assert.Equal(GameManager.GameState.GAMEPLAY, State);
 		Engine.Frame();
 		Assert.Null(GameObject.FindWithTag("LevelExit"));
+		GameManager.Instance.ChangeState(GameManager.GameState.PAUSEMENU);
+		Buttons<LevelExitListener>("btnCancel")[0].BtnOnClick();
+		Assert.False(Variables.isPaused);
+		Engine.Frame();
+		Assert.Null(GameObject.FindWithTag("LevelExit"));
 	}
 
 	[Fact]
