@@ -73,10 +73,9 @@ public class UnderWater : MonoBehaviour
 			if(isUnderWaterFog)
 			{
 				isUnderWaterFog = false;
-				// RenderSettings.fog is not set back to its saved value here, so fog stays on
-				// after the first dive.
+				RenderSettings.fog = defaultFog;
 				RenderSettings.fogColor = defaultFogColor;
-				RenderSettings.fogDensity = 0.005f;
+				RenderSettings.fogDensity = defaultFogDensity;
 				RenderSettings.skybox = defaultSkybox;
 				Camera.main.backgroundColor = defaultBackgroundColor;
 			}

@@ -60,6 +60,8 @@ public class SceneryTests : GameTest
 		Level(0, Constants.LevelType.HUMAN_KILLING);
 		Color sky = new Color(0.5f, 0.7f, 1f);
 		RenderSettings.fogColor = sky;
+		RenderSettings.fog = false;
+		RenderSettings.fogDensity = 0.02f;
 		GameObject eye = Scene.Make("UnderWater", "Untagged", new Vector3(0, 120, 0), null, typeof(UnderWater));
 		eye.GetComponent<UnderWater>().underwaterLevel = 100;
 		ParticleSystem bubbles = Scene.Spawn("Bubbles", "Untagged", Vector3.zero, eye.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
@@ -77,6 +79,8 @@ public class SceneryTests : GameTest
 		Engine.Frame();
 		Assert.False(bubbles.IsAlive());
 		Assert.Equal(sky.g, RenderSettings.fogColor.g);
+		Assert.False(RenderSettings.fog);
+		Assert.Equal(0.02f, RenderSettings.fogDensity);
 
 		GameObject water = Scene.Make("WaterSurface", "Untagged", Vector3.zero, null, typeof(MeshRenderer), typeof(WaterSurfaceEffect));
 		water.GetComponent<WaterSurfaceEffect>().waveSpeed = 0.5f;
