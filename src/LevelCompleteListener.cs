@@ -24,9 +24,9 @@ public class LevelCompleteListener : MonoBehaviour
 		// The unlock count grows only when the level just won is the highest unlocked one, so
 		// replaying an earlier level unlocks nothing. For example, currentLevel 4 with count 5
 		// gives 6. The cap below 17 stops the count at 18.
-		if (UserPrefs.unlockLevelsArrays[0] == UserPrefs.currentLevel + 1 && UserPrefs.currentLevel < 17)
+		if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] == UserPrefs.currentLevel + 1 && UserPrefs.currentLevel < 17)
 		{
-			UserPrefs.unlockLevelsArrays[0]++;
+			UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1]++;
 		}
 		UserPrefs.Save();
 		// Level 17 is the last of 18 (0-based). Next is hidden and disabled, and Home and Retry
@@ -96,6 +96,7 @@ public class LevelCompleteListener : MonoBehaviour
 			if (UserPrefs.currentEpisode < UserPrefs.unlockLevelsArrays.Length)
 			{
 				UserPrefs.episodeUnlockArray[UserPrefs.currentEpisode] = true;
+				UserPrefs.currentEpisode++;
 				UserPrefs.currentLevel = 0;
 				UserPrefs.Save();
 				setMissionType();
