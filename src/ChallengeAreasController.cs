@@ -71,9 +71,11 @@ public class ChallengeAreasController : MonoBehaviour
 
 	void OnTriggerExit(Collider obj)
 	{
-		// Fires for any collider leaving, not only the player; the panel is destroyed 2.5 seconds
-		// later if still present.
-		Invoke("DestroyPanel", 2.5f);
+		// Once the player leaves, the panel is destroyed 2.5 seconds later if still present.
+		if(obj.CompareTag("Player"))
+		{
+			Invoke("DestroyPanel", 2.5f);
+		}
 
 	}
 

@@ -140,6 +140,7 @@ public class GameManager : SingeltonBase<GameManager>
 		if ((RateUsCount == 2) && (state == GameState.MAINMENU) && (UserPrefs.isRatesUS == false))
 		{
 			RateUsCount = 0;
+			InstRateUs();
 		}
 		SingeltonBase<SubMenuManager>.Instance.SwitchMenu(state);
 		switch (currentGameState)

@@ -222,9 +222,8 @@ public void InitializeJoystick(){
 							}
 										surfaceWaterEffect.Play ();
 									}
-									// Here y is negative, so Ceil gives zero or below and the
-									// emission rate is never positive.
-									surfaceWaterEffect.emissionRate = 4.0f * Mathf.Ceil (joystick.position.y * 10);
+									// Here y is negative, so the push is taken as its size.
+									surfaceWaterEffect.emissionRate = 4.0f * Mathf.Ceil (Mathf.Abs (joystick.position.y) * 10);
 								} else {
 									if (!surfaceWaterEffect.isStopped) {
 							SingeltonBase<SoundManager>.Instance.stopRunSound ();
